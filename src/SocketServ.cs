@@ -56,7 +56,7 @@ namespace ServerMDLP
         {
             using (Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, 0))
             {
-                socket.Connect("8.8.8.8", 65530);
+                socket.Connect(Environment.GetEnvironmentVariable("MDLP_PROBE_ADDRESS") ?? "8.8.8.8", 65530);
                 return (socket.LocalEndPoint as IPEndPoint).Address;
             }
         }
