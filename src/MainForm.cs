@@ -70,6 +70,8 @@ namespace ServerMDLP
             CurrentPath = directoryInfo.FullName;
             sgtinDT = new sgtinDataSet.sgtinDataTable();
             ssccDT = new ssccDataSet.ssccDataTable();
+            SgtinDataGrid.DataSource = sgtinDT;
+            SsccDataGrid.DataSource = ssccDT;
             SocketServ socketServ = new SocketServ();
             WaitingForConnecting = new Thread(new ThreadStart(WaitConnection));
             GetSet();
@@ -364,7 +366,7 @@ namespace ServerMDLP
                             Socket = clientSocket
                         };
                         WriteToFormLog($@"{Utils.DTnow} : IP:{SocketServ.GetIP(current)} Подключение");
-                        current.Thread = new Thread(new ParameterizedThreadStart(GetMessages))
+                        current.Thread = new Thread(new ParameterizedThreadStart(new ProcessedMessages(this).Get))
                         {
                             IsBackground = true
                         };

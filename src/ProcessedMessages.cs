@@ -12,6 +12,8 @@ namespace ServerMDLP
     /// </summary>
     public class ProcessedMessages
     {
+        private readonly MainForm f;
+        public ProcessedMessages(MainForm form) => f = form;
         /// <summary>
         /// Runs once per client connection with the connection state as argument. Each accepted
         /// request is answered with one reply, after which the socket is closed and this thread is
@@ -19,7 +21,6 @@ namespace ServerMDLP
         /// </summary>
         public void Get(Object state)
         {
-            MainForm f = new MainForm();
             String errorMessage = "";
             // This array is replaced by whatever recive returns; the size given here is never used
             // for the received data.
