@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ServerMDLP.Tests
+{
+    /// <summary>
+    /// Test helper: the main window in a working folder of its own, run on its own thread as
+    /// Program.Main runs it, with the Start button pressed; and a client of the server's protocol.
+    /// </summary>
+    internal sealed class RunningServer : IDisposable
+    {
+        public readonly string Folder;
+        public readonly int Port;
+        public MainForm Form;
+
+        static RunningServer() => Environment.SetEnvironmentVariable("MDLP_PROBE_ADDRESS", "127.0.0.1");
+
+        public RunningServer(string folder = null, bool start = true)
+        {
+            Folder = folder ?? NewFolder();
+            Port = FreePort();
+            File.WriteAllLines(Path.Combine(Folder, "setinventar.ini"), new[] { "path=" + Folder, "port=" + Port });
+            Directory.SetCurrentDirectory(Folder);
+            ManualResetEventSlim shown = new ManualResetEventSlim();
+            Thread thread = new Thread(() =>
+            {
+                Form = new MainForm();
+                Form.Shown += (s, e) => shown.Set();
+                Application.Run(Form);
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
+            thread.Start();
+            Assert.True(shown.Wait(TimeSpan.FromSeconds(30)));
+            if (start)
+            {
+                Click("startBtn");
+            }
+        }
+
+        public static string NewFolder() =>
+            Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mdlp-" + Guid.NewGuid().ToString("N"))).FullName;
+
+        public T Get<T>(string field) =>
+            (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+        public T Ui<T>(Func<T> read) => (T)Form.Invoke(read);
+
+        public void Click(string button) => Form.Invoke(new Action(() => Get<Button>(button).PerformClick()));
+
+        public int GridRows(string grid) => Ui(() => Get<DataGridView>(grid).Rows.Count);
+
+        public string[] Log() => Ui(() => Form.FormLoglistBox.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+
+        /// <summary>Sends one request, a message per line after the count of lines, and reads the reply.</summary>
+        public string Send(params string[] lines)
+        {
+            using (TcpClient client = Connect())
+            {
+                NetworkStream stream = client.GetStream();
+                byte[] request = new[] { lines.Length.ToString() }.Concat(lines).SelectMany(Message).ToArray();
+                stream.Write(request, 0, request.Length);
+                MemoryStream reply = new MemoryStream();
+                stream.CopyTo(reply);
+                return Encoding.UTF8.GetString(reply.ToArray());
+            }
+        }
+
+        public TcpClient Connect()
+        {
+            for (int attempt = 0; ; attempt++)
+            {
+                try
+                {
+                    return new TcpClient("127.0.0.1", Port) { ReceiveTimeout = 10000 };
+                }
+                catch (SocketException) when (attempt < 50)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            if (!Form.IsDisposed)
+            {
+                Click("closeBtn");
+            }
+        }
+
+        private static byte[] Message(string text)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(text);
+            return Encoding.ASCII.GetBytes(body.Length.ToString("D4")).Concat(body).ToArray();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
