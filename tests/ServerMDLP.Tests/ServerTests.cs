@@ -1,0 +1,73 @@
+using System.Linq;
+using Xunit;
+
+namespace ServerMDLP.Tests
+{
+    public class ServerTests
+    {
+        [Fact]
+        public void Scan_answers_sscc_unknown_and_catalogued_codes_and_logs_each_request()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                Assert.Equal("SUCCESS;", server.Send("Scan", "00460000000000000001"));
+                Assert.Equal("ERROR;DONT_FIND_NAME", server.Send("Scan", "04601234567890ABC"));
+                Assert.Equal(0, server.GridRows("SgtinDataGrid"));
+
+                server.Send("SetName", "04601234567890ABC;Аспирин");
+                Assert.Equal("SUCCESS;Аспирин", server.Send("Scan", "04601234567890ABC"));
+                Assert.Equal(2, server.GridRows("SgtinDataGrid"));
+                Assert.Equal(4, server.Log().Count(line => line.EndsWith("IP:127.0.0.1 Получение данных")));
+            }
+        }
+
+        [Fact]
+        public void SetName_stores_the_name_and_a_second_start_finds_it()
+        {
+            string folder = RunningServer.NewFolder();
+            using (RunningServer server = new RunningServer(folder))
+            {
+                Assert.Equal("SUCCESS;", server.Send("SetName", "04601234567890XYZ;Парацетамол"));
+                Assert.Equal(1, server.GridRows("SgtinDataGrid"));
+            }
+            MainForm.sgtinCatalogDataTable.Clear();
+            using (RunningServer server = new RunningServer(folder))
+            {
+                Assert.Equal("SUCCESS;Парацетамол", server.Send("Scan", "04601234567890XYZ"));
+            }
+        }
+
+        [Fact]
+        public void SetName_without_separator_is_refused()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                Assert.Equal("ERROR;", server.Send("SetName", "04601234567890XYZ"));
+                Assert.Empty(MainForm.sgtinCatalogDataTable.Select("sgtin = '04601234567890XYZ'"));
+            }
+        }
+
+        [Fact]
+        public void Finish_puts_each_code_into_its_grid_and_answers_the_last()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                string reply = server.Send("Finish", "00460000000000000001", "empty", "04601234567890A01", "04601234567890A02");
+                Assert.Equal("SUCCESS;04601234567890A02", reply);
+                Assert.Equal(1, server.GridRows("SsccDataGrid"));
+                Assert.Equal(2, server.GridRows("SgtinDataGrid"));
+            }
+        }
+
+        [Fact]
+        public void ClearList_DeletePosition_and_unknown_commands_are_answered()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                Assert.Equal("SUCCESS;", server.Send("ClearList"));
+                Assert.Equal("SUCCESS;04601234567890A01", server.Send("DeletePosition", "04601234567890A01"));
+                Assert.Equal("ERROR;", server.Send("Inventory", "04601234567890A01"));
+            }
+        }
+    }
+}
