@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using ZXing;
@@ -10,9 +9,6 @@ namespace ServerMDLP.Tests
 {
     public class DialogTests
     {
-        private static T Field<T>(Form form, string name) =>
-            (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-
         [Fact]
         public void Settings_saved_in_the_dialog_are_what_GetSet_reads_next()
         {
@@ -22,9 +18,9 @@ namespace ServerMDLP.Tests
             using (SettingsFrom settings = new SettingsFrom())
             {
                 settings.Show();
-                Field<TextBox>(settings, "pathTextBox").Text = reports;
-                Field<TextBox>(settings, "portTextBox").Text = "2345";
-                Field<Button>(settings, "saveBtn").PerformClick();
+                RunningServer.Field<TextBox>(settings, "pathTextBox").Text = reports;
+                RunningServer.Field<TextBox>(settings, "portTextBox").Text = "2345";
+                RunningServer.Field<Button>(settings, "saveBtn").PerformClick();
             }
             MainForm.filePath = null;
             MainForm.Port = 0;
@@ -35,8 +31,8 @@ namespace ServerMDLP.Tests
             Assert.Equal(2345, MainForm.Port);
             using (SettingsFrom settings = new SettingsFrom())
             {
-                Assert.Equal(reports, Field<TextBox>(settings, "pathTextBox").Text);
-                Assert.Equal("2345", Field<TextBox>(settings, "portTextBox").Text);
+                Assert.Equal(reports, RunningServer.Field<TextBox>(settings, "pathTextBox").Text);
+                Assert.Equal("2345", RunningServer.Field<TextBox>(settings, "portTextBox").Text);
             }
         }
 
@@ -47,7 +43,7 @@ namespace ServerMDLP.Tests
             MainForm.Port = 2345;
             using (QrCode dialog = new QrCode())
             {
-                Bitmap code = (Bitmap)Field<PictureBox>(dialog, "qrPictureBox").Image;
+                Bitmap code = (Bitmap)RunningServer.Field<PictureBox>(dialog, "qrPictureBox").Image;
                 Result read = new BarcodeReader().Decode(code);
                 Assert.Equal("127.0.0.1;2345", read?.Text);
             }

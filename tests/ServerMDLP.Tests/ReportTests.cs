@@ -32,9 +32,6 @@ namespace ServerMDLP.Tests
         private static object Call(object target, string method) =>
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, null);
 
-        private static T Field<T>(object target, string name) =>
-            (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-
         [Fact]
         public void Report_lists_the_checked_codes_and_exports_them_with_their_typed_prices()
         {
@@ -49,11 +46,11 @@ namespace ServerMDLP.Tests
                     TypePrice(server.Get<DataGridView>("SsccDataGrid"), 0, 10m);
                     using (SaveForm report = new SaveForm())
                     {
-                        Assert.Equal(2, Field<ListView>(report, "medsListView").Items.Count);
-                        Assert.Equal(416, Field<ComboBox>(report, "doc_type_comboBox").SelectedValue);
-                        Field<TextBox>(report, "id_1_textBox").Text = "12345678901234";
-                        Field<TextBox>(report, "id_2_textBox").Text = "43210987654321";
-                        Field<TextBox>(report, "doc_num_textBox").Text = "Д-7";
+                        Assert.Equal(2, RunningServer.Field<ListView>(report, "medsListView").Items.Count);
+                        Assert.Equal(416, RunningServer.Field<ComboBox>(report, "doc_type_comboBox").SelectedValue);
+                        RunningServer.Field<TextBox>(report, "id_1_textBox").Text = "12345678901234";
+                        RunningServer.Field<TextBox>(report, "id_2_textBox").Text = "43210987654321";
+                        RunningServer.Field<TextBox>(report, "doc_num_textBox").Text = "Д-7";
                         Call(report, "CreateXML");
                         return report.XMLText;
                     }

@@ -51,8 +51,10 @@ namespace ServerMDLP.Tests
         public static string NewFolder() =>
             Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mdlp-" + Guid.NewGuid().ToString("N"))).FullName;
 
-        public T Get<T>(string field) =>
-            (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+        public T Get<T>(string field) => Field<T>(Form, field);
+
+        public static T Field<T>(object target, string name) =>
+            (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
 
         public T Ui<T>(Func<T> read) => (T)Form.Invoke(read);
 
