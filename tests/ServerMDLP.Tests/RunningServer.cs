@@ -19,18 +19,17 @@ namespace ServerMDLP.Tests
     /// </summary>
     internal sealed class RunningServer : IDisposable
     {
-        public readonly string Folder;
         public readonly int Port;
         public MainForm Form;
 
         static RunningServer() => Environment.SetEnvironmentVariable("MDLP_PROBE_ADDRESS", "127.0.0.1");
 
-        public RunningServer(string folder = null, bool start = true)
+        public RunningServer(string folder = null)
         {
-            Folder = folder ?? NewFolder();
+            folder = folder ?? NewFolder();
             Port = FreePort();
-            File.WriteAllLines(Path.Combine(Folder, "setinventar.ini"), new[] { "path=" + Folder, "port=" + Port });
-            Directory.SetCurrentDirectory(Folder);
+            File.WriteAllLines(Path.Combine(folder, "setinventar.ini"), new[] { "path=" + folder, "port=" + Port });
+            Directory.SetCurrentDirectory(folder);
             ManualResetEventSlim shown = new ManualResetEventSlim();
             Thread thread = new Thread(() =>
             {
@@ -42,10 +41,7 @@ namespace ServerMDLP.Tests
             thread.IsBackground = true;
             thread.Start();
             Assert.True(shown.Wait(TimeSpan.FromSeconds(30)));
-            if (start)
-            {
-                Click("startBtn");
-            }
+            Click("startBtn");
         }
 
         public static string NewFolder() =>
@@ -78,7 +74,7 @@ namespace ServerMDLP.Tests
             }
         }
 
-        public TcpClient Connect()
+        private TcpClient Connect()
         {
             for (int attempt = 0; ; attempt++)
             {
