@@ -274,7 +274,7 @@ namespace ServerMDLP
                         }
                     }
                 }
-                catch (NullReferenceException exc)
+                catch (Exception exc) when (!(exc is ThreadAbortException))
                 {
                     table.Clear();
                     SocketServ.SendDataToClient(@"ERROR;Ошибка записи данных", state);

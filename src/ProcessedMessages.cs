@@ -89,12 +89,13 @@ namespace ServerMDLP
                                     string SGTIN = ""; //Хранит распарсенный SGTIN
                                     // Scan expects the code in the second row. If the client sends
                                     // only the command, Rows[1] throws IndexOutOfRangeException,
-                                    // which the NullReferenceException handler does not catch.
+                                    // which the handler below answers with an error.
                                     sgtin = TableTask.Rows[1][0].ToString().Trim();
                                     SGTIN = SocketServ.GetSubstring(sgtin); //Получаем матркированный SGTIN (с инд. номером - 14 цифр)
                                     // A prefix of "00" is taken to mean an SSCC box code, so it is
                                     // acknowledged without a name lookup. A parsed value shorter
-                                    // than two characters would make Substring throw.
+                                    // than two characters makes Substring throw, which the handler
+                                    // below answers with an error.
                                     if (SGTIN.Substring(0, 2) == "00")//Получен код SSCC
                                     {
                                         SocketServ.SendDataToClient("SUCCESS;",
@@ -257,10 +258,10 @@ namespace ServerMDLP
                     }
 
                 }
-                catch (NullReferenceException ex)
+                catch (Exception ex) when (!(ex is ThreadAbortException))
                 {
-                    // Only a NullReferenceException is caught. The error is reported to the client
-                    // and the loop keeps running on the same connection.
+                    // Any error but the abort that ends a handled request is caught. The error is
+                    // reported to the client and the loop keeps running on the same connection.
                     TableTask.Clear();
                     SocketServ.SendDataToClient("ERROR;Ошибка записи данных",
                                                             state);

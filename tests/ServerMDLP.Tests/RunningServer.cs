@@ -61,15 +61,29 @@ namespace ServerMDLP.Tests
         public string[] Log() => Ui(() => Form.FormLoglistBox.Items.Cast<object>().Select(i => i.ToString()).ToArray());
 
         /// <summary>Sends one request, a message per line after the count of lines, and reads the reply.</summary>
-        public string Send(params string[] lines)
+        public string Send(params string[] lines) => Send(lines, int.MaxValue, int.MaxValue);
+
+        /// <summary>
+        /// Sends the request in pieces of the given size with a pause after each, and reads the
+        /// reply until the server closes the connection or at least replyBytes have come.
+        /// </summary>
+        public string Send(string[] lines, int piece, int replyBytes)
         {
             using (TcpClient client = Connect())
             {
                 NetworkStream stream = client.GetStream();
                 byte[] request = new[] { lines.Length.ToString() }.Concat(lines).SelectMany(Message).ToArray();
-                stream.Write(request, 0, request.Length);
+                for (int sent = 0; sent < request.Length; sent += piece)
+                {
+                    stream.Write(request, sent, Math.Min(piece, request.Length - sent));
+                    Thread.Sleep(piece < request.Length ? 50 : 0);
+                }
                 MemoryStream reply = new MemoryStream();
-                stream.CopyTo(reply);
+                byte[] buffer = new byte[4096];
+                for (int read; reply.Length < replyBytes && (read = stream.Read(buffer, 0, buffer.Length)) > 0;)
+                {
+                    reply.Write(buffer, 0, read);
+                }
                 return Encoding.UTF8.GetString(reply.ToArray());
             }
         }
@@ -80,7 +94,7 @@ namespace ServerMDLP.Tests
             {
                 try
                 {
-                    return new TcpClient("127.0.0.1", Port) { ReceiveTimeout = 10000 };
+                    return new TcpClient("127.0.0.1", Port) { ReceiveTimeout = 10000, NoDelay = true };
                 }
                 catch (SocketException) when (attempt < 50)
                 {

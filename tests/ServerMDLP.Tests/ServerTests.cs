@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace ServerMDLP.Tests
@@ -56,6 +57,17 @@ namespace ServerMDLP.Tests
                 Assert.Equal("SUCCESS;04601234567890A02", reply);
                 Assert.Equal(1, server.GridRows("SsccDataGrid"));
                 Assert.Equal(2, server.GridRows("SgtinDataGrid"));
+            }
+        }
+
+        [Fact]
+        public void Scan_without_its_code_is_answered_with_an_error_and_the_server_goes_on()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                string reply = "ERROR;Ошибка записи данных";
+                Assert.Equal(reply, server.Send(new[] { "Scan" }, int.MaxValue, Encoding.UTF8.GetByteCount(reply)));
+                Assert.Equal("SUCCESS;", server.Send("ClearList"));
             }
         }
 
