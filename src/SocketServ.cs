@@ -134,7 +134,7 @@ namespace ServerMDLP
             int bytesCount;
             System.Threading.Thread.Sleep(1);
             try
-            { bytesRec = conn.Socket.Receive(bytes, 4, SocketFlags.None); }//Сначала нужно принять длину данных из первых 4 байт данных
+            { bytesRec = ReceiveAll(conn.Socket, bytes, 4); }//Сначала нужно принять длину данных из первых 4 байт данных
             catch
             { ErrorText = "Ошибка при чтении данных!"; return false; }//Если ошибка подключения то выходим дальше читать нечего
             getdata += enc.GetString(bytes, 0, bytesRec);
@@ -146,7 +146,7 @@ namespace ServerMDLP
 
             getdata = ""; //Обнуляем строку, так как нужно ее использовать дальше.
             try
-            { bytesRec = conn.Socket.Receive(bytes, bytesCount, SocketFlags.None); } //Читаем нужное количество байт
+            { bytesRec = ReceiveAll(conn.Socket, bytes, bytesCount); } //Читаем нужное количество байт
             catch
             { ErrorText = "Ошибка при чтении данных!"; return false; } //если нет получаем ошибку выходим дальше читать нечего
             getdata += enc.GetString(bytes, 0, bytesRec);
@@ -162,6 +162,19 @@ namespace ServerMDLP
             ErrorText = "";  //Идем дальше читаем. ошибки нет
             Text = getdata.Trim();  //Присваиваем прочитанную строку
             return true;
+        }
+        // A single Receive may return fewer bytes than asked for, so it is repeated until the
+        // count has come or the client has closed the connection.
+        private static int ReceiveAll(Socket socket, byte[] bytes, int count)
+        {
+            int received = 0, read;
+            do
+            {
+                read = socket.Receive(bytes, received, count - received, SocketFlags.None);
+                received += read;
+            }
+            while (read > 0 && received < count);
+            return received;
         }
         internal static bool ProverkaSocketa(object state)
         {

@@ -61,6 +61,16 @@ namespace ServerMDLP.Tests
         }
 
         [Fact]
+        public void A_request_that_arrives_in_pieces_is_read_whole()
+        {
+            using (RunningServer server = new RunningServer())
+            {
+                const string reply = "ERROR;DONT_FIND_NAME";
+                Assert.Equal(reply, server.Send(new[] { "Scan", "04601234567890PCS" }, 3, reply.Length));
+            }
+        }
+
+        [Fact]
         public void Scan_without_its_code_is_answered_with_an_error_and_the_server_goes_on()
         {
             using (RunningServer server = new RunningServer())
