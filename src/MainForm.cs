@@ -494,8 +494,8 @@ namespace ServerMDLP
             dr["Sgtin"] = Sgtin.ToString();
             dr["Name"] = Name;
             dr["Price"] = 0;
-            sgtinDT.Rows.Add(dr);
             SgtinDataGrid.Invoke(new MethodInvoker(() => {
+                sgtinDT.Rows.Add(dr);
                 SgtinDataGrid.DataSource = sgtinDT;
                 SgtinDataGrid.Refresh();
             }));
@@ -537,9 +537,9 @@ namespace ServerMDLP
             dr["Sgtin"] = sgtin;
             dr["Name"] = _name;
             dr["Price"] = 0;
-            sgtinDT.Rows.Add(dr);
             Action d = delegate
             {
+                sgtinDT.Rows.Add(dr);
                 SgtinDataGrid.Columns[1].Width += 1;
             };
             SgtinDataGrid.Invoke(d);
@@ -550,9 +550,9 @@ namespace ServerMDLP
             dr["Flag"] = false;
             dr["Sscc"] = sscc;
             dr["Price"] = 0;
-            ssccDT.Rows.Add(dr);
             Action d = delegate
             {
+                ssccDT.Rows.Add(dr);
                 SsccDataGrid.Columns[1].Width += 1;
             };
             SsccDataGrid.Invoke(d);

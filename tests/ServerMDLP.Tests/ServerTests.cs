@@ -1,3 +1,4 @@
+using System.Data;
 using System.Linq;
 using System.Text;
 using Xunit;
@@ -49,14 +50,20 @@ namespace ServerMDLP.Tests
         }
 
         [Fact]
-        public void Finish_puts_each_code_into_its_grid_and_answers_the_last()
+        public void Finish_puts_each_code_into_its_grid_on_the_window_thread_and_answers_the_last()
         {
             using (RunningServer server = new RunningServer())
             {
+                bool offWindowThread = false;
+                foreach (DataTable table in new[] { MainForm.sgtinDT, MainForm.ssccDT })
+                {
+                    table.RowChanged += (s, e) => offWindowThread |= server.Form.InvokeRequired;
+                }
                 string reply = server.Send("Finish", "00460000000000000001", "empty", "04601234567890A01", "04601234567890A02");
                 Assert.Equal("SUCCESS;04601234567890A02", reply);
                 Assert.Equal(1, server.GridRows("SsccDataGrid"));
                 Assert.Equal(2, server.GridRows("SgtinDataGrid"));
+                Assert.False(offWindowThread);
             }
         }
 
