@@ -83,6 +83,7 @@ namespace ServerMDLP
             SocketServ socket = new SocketServ();
             if (!socket.CreateSocketNew())
             {
+                startBtn.Enabled = true;
                 return;
             }
             FormLoglistBox.Items.Add(Utils.DTnow + ": Запуск");

@@ -16,7 +16,9 @@ namespace ServerMDLP
         {
             InitializeComponent();
             QRCodeEncoder encoder = new QRCodeEncoder();
-            qrPictureBox.Image = encoder.Encode(SocketServ.GetIPAddress() + ";" + MainForm.Port);
+            // Without a route to the probe address there is no address to show: the picture stays empty.
+            try { qrPictureBox.Image = encoder.Encode(SocketServ.GetIPAddress() + ";" + MainForm.Port); }
+            catch (System.Net.Sockets.SocketException) { }
         }
         protected override void Dispose(bool disposing)
         {

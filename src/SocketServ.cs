@@ -62,12 +62,15 @@ namespace ServerMDLP
         }
         public bool CreateSocketNew()
         {
-            ipAddr = GetIPAddress();
-            // Создаем конечную точку, чтобы поместить ее в сокет
-            ipEndPoint = new IPEndPoint(ipAddr, MainForm.Port);
+            try
+            {
+                ipAddr = GetIPAddress();
+                // Создаем конечную точку, чтобы поместить ее в сокет
+                ipEndPoint = new IPEndPoint(ipAddr, MainForm.Port);
 
-            // Создаем сокет
-            try { Server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); }
+                // Создаем сокет
+                Server = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            }
             catch (SocketException ex)
             {
                 if (ex.ErrorCode == 10061)

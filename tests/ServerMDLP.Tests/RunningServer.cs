@@ -22,10 +22,9 @@ namespace ServerMDLP.Tests
         public readonly int Port;
         public MainForm Form;
 
-        static RunningServer() => Environment.SetEnvironmentVariable("MDLP_PROBE_ADDRESS", "127.0.0.1");
-
-        public RunningServer(string folder = null)
+        public RunningServer(string folder = null, string probeAddress = "127.0.0.1")
         {
+            Environment.SetEnvironmentVariable("MDLP_PROBE_ADDRESS", probeAddress);
             folder = folder ?? NewFolder();
             Port = FreePort();
             File.WriteAllLines(Path.Combine(folder, "setinventar.ini"), new[] { "path=" + folder, "port=" + Port });

@@ -89,6 +89,16 @@ namespace ServerMDLP.Tests
         }
 
         [Fact]
+        public void Start_without_a_route_to_the_probe_address_leaves_the_window_running_and_the_server_stopped()
+        {
+            using (RunningServer server = new RunningServer(probeAddress: "255.255.255.255"))
+            {
+                Assert.False(server.Form.IsDisposed);
+                Assert.DoesNotContain(server.Log(), line => line.EndsWith("Запуск"));
+            }
+        }
+
+        [Fact]
         public void ClearList_DeletePosition_and_unknown_commands_are_answered()
         {
             using (RunningServer server = new RunningServer())
