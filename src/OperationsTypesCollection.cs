@@ -16,7 +16,7 @@ namespace ServerMDLP
             // failure does not prevent the other entries from being added.
             try
             {
-                ht.Add(416, "416 − загрузка сведений об отгрузке ЛП со склада субъекта");
+                ht.Add(416, "416 − загрузка сведений о приемке ЛП на склад субъекта обращения");
             }
             catch { }
 

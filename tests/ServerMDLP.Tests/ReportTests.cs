@@ -47,7 +47,9 @@ namespace ServerMDLP.Tests
                     using (SaveForm report = new SaveForm())
                     {
                         Assert.Equal(2, RunningServer.Field<ListView>(report, "medsListView").Items.Count);
-                        Assert.Equal(416, RunningServer.Field<ComboBox>(report, "doc_type_comboBox").SelectedValue);
+                        ComboBox docType = RunningServer.Field<ComboBox>(report, "doc_type_comboBox");
+                        Assert.Equal(416, docType.SelectedValue);
+                        Assert.Contains("о приемке", docType.GetItemText(docType.SelectedItem));
                         RunningServer.Field<TextBox>(report, "id_1_textBox").Text = "12345678901234";
                         RunningServer.Field<TextBox>(report, "id_2_textBox").Text = "43210987654321";
                         RunningServer.Field<TextBox>(report, "doc_num_textBox").Text = "Д-7";
