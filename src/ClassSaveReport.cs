@@ -31,8 +31,9 @@ namespace ServerMDLP
                 }
                 catch (Exception exc)
                 {
-                    // A failed write only goes to the console; the user sees no message.
+                    // A failed write goes to the console and is shown to the user.
                     Console.WriteLine(exc);
+                    MessageBox.Show(exc.Message);
                 }
             }
         }

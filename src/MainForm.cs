@@ -647,7 +647,7 @@ namespace ServerMDLP
         }
         public static string TrimFirst(string str, string removingChar)
         {
-            if (str.Substring(0, 1) == removingChar)
+            if (str.StartsWith(removingChar, StringComparison.Ordinal))
             {
                 str = str.Substring(1, str.Length - 1);
             }
