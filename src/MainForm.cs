@@ -506,22 +506,27 @@ namespace ServerMDLP
             bool result = false;
             try
             {
-                System.Data.DataRow row = sgtinCatalogDataTable.NewRow();
-                row["sgtin"] = Sgtin.ToString();
-                row["med_name"] = Name;
-                sgtinCatalogDataTable.Rows.Add(row);
-                using (SQLiteCommand command = new SQLiteCommand())
+                // Each client has a thread of its own: one at a time adds to the catalogue and
+                // reopens the shared connection.
+                lock (sgtinCatalogDataTable)
                 {
-                    command.Connection = dbConn;
-                    if (dbConn.State == ConnectionState.Open)
+                    System.Data.DataRow row = sgtinCatalogDataTable.NewRow();
+                    row["sgtin"] = Sgtin.ToString();
+                    row["med_name"] = Name;
+                    sgtinCatalogDataTable.Rows.Add(row);
+                    using (SQLiteCommand command = new SQLiteCommand())
                     {
-                        dbConn.Close();
+                        command.Connection = dbConn;
+                        if (dbConn.State == ConnectionState.Open)
+                        {
+                            dbConn.Close();
+                        }
+                        dbConn.Open();
+                        command.CommandText = "INSERT INTO Sgtin (sgtin, med_name) VALUES (@sgtin, @medName)";
+                        command.Parameters.AddWithValue("@sgtin", Sgtin.ToString());
+                        command.Parameters.AddWithValue("@medName", Name.ToString());
+                        command.ExecuteNonQuery();
                     }
-                    dbConn.Open();
-                    command.CommandText = "INSERT INTO Sgtin (sgtin, med_name) VALUES (@sgtin, @medName)";
-                    command.Parameters.AddWithValue("@sgtin", Sgtin.ToString());
-                    command.Parameters.AddWithValue("@medName", Name.ToString());
-                    command.ExecuteNonQuery();
                 }
             }
             catch (Exception ex)
@@ -622,13 +627,17 @@ namespace ServerMDLP
         public string GetNameBySgtin(string Sgtin)
         {
             string medName = "";
-            for (int i = 0; i < sgtinCatalogDataTable.Rows.Count; i++)
+            // The last row of a code holds the name that SetName gave it most recently.
+            lock (sgtinCatalogDataTable)
             {
-                System.Data.DataRow row = sgtinCatalogDataTable.Rows[i];
-                if (row["sgtin"].ToString() == Sgtin)
+                for (int i = sgtinCatalogDataTable.Rows.Count - 1; i >= 0; i--)
                 {
-                    medName = row["med_name"].ToString();
-                    break;
+                    System.Data.DataRow row = sgtinCatalogDataTable.Rows[i];
+                    if (row["sgtin"].ToString() == Sgtin)
+                    {
+                        medName = row["med_name"].ToString();
+                        break;
+                    }
                 }
             }
             return medName;
