@@ -580,7 +580,7 @@ namespace ServerMDLP
             foreach (DataGridViewRow row in SsccDataGrid.Rows)
             {
                 DataGridViewCheckBoxCell cbCell = (DataGridViewCheckBoxCell)row.Cells[0];
-                cbCell.Value = !(cbCell.Value != null && (bool)cbCell.Value);
+                cbCell.Value = ssccChkAll.Checked;
             }
         }
         private void SgtinChkAll_CheckedChanged(object sender, EventArgs e)
@@ -588,7 +588,7 @@ namespace ServerMDLP
             foreach (DataGridViewRow row in SgtinDataGrid.Rows)
             {
                 DataGridViewCheckBoxCell cbCell = (DataGridViewCheckBoxCell)row.Cells[0];
-                cbCell.Value = !(cbCell.Value != null && (bool)cbCell.Value);
+                cbCell.Value = sgtinChkAll.Checked;
             }
         }
         private void DbConnectionSettings()
