@@ -6,6 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -81,9 +82,8 @@ namespace ServerMDLP
 
         private void exportBtn_Click(object sender, EventArgs e)
         {
-            // Only the length is checked: any 14 characters pass, digits or not. MaxLength on both
-            // boxes is 14, so shorter input is the only case this rejects.
-            if (id_1_textBox.Text.ToString().Length != 14 || id_2_textBox.Text.ToString().Length != 14)
+            // Each identifier must be 14 digits.
+            if (!Regex.IsMatch(id_1_textBox.Text, @"\A[0-9]{14}\z") || !Regex.IsMatch(id_2_textBox.Text, @"\A[0-9]{14}\z"))
             {
                 MessageBox.Show("Номер отправителя и получателя должен содержать 14 цифр");
                 return;
