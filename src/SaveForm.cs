@@ -109,7 +109,16 @@ namespace ServerMDLP
             {
                 return;
             }
-            File.WriteAllText(saveXMLFileDialog.FileName, XMLText);
+            try
+            {
+                File.WriteAllText(saveXMLFileDialog.FileName, XMLText);
+            }
+            catch (Exception exc)
+            {
+                // A failed write is shown instead of leaving the click handler.
+                MessageBox.Show(exc.Message);
+                return;
+            }
             MessageBox.Show("Файл сохранен");
         }
 
