@@ -42,7 +42,7 @@ namespace ServerMDLP
             // first opening; filling it again would duplicate every type in the list.
             if (operationTypesDT.Rows.Count == 0)
             {
-                FillOperationTypesDTfromHashtalbe(operationTypesTable);
+                FillOperationTypesDTfromHashtable(operationTypesTable);
             }
             FillOperationTypesCB();
 
@@ -68,15 +68,15 @@ namespace ServerMDLP
             medsListView.Refresh();
         }
 
-        private void id_1_textBox_KeyPress(object sender, KeyEventArgs e)
+        private void id_1_textBox_KeyUp(object sender, KeyEventArgs e)
         {
             // Wired to KeyUp, so the counter shows the length after the key has changed the text.
-            id_1_count_label.Text = id_1_textBox.Text.ToString().Length.ToString();
+            id_1_count_label.Text = id_1_textBox.Text.Length.ToString();
         }
 
-        private void id_2_textBox_KeyPress(object sender, KeyEventArgs e)
+        private void id_2_textBox_KeyUp(object sender, KeyEventArgs e)
         {
-            id_2_count_label.Text = id_2_textBox.Text.ToString().Length.ToString();
+            id_2_count_label.Text = id_2_textBox.Text.Length.ToString();
             id_2_count_label.Refresh();
         }
 
@@ -127,93 +127,93 @@ namespace ServerMDLP
             string xmlHeader = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
             // создаём XML-документ
             XmlDocument xmlDoc = new XmlDocument();
-            XmlElement xmlElementDocument_1 = xmlDoc.CreateElement( "documents" );
-            Guid xmlSforSessionUI = Guid.NewGuid();
-            xmlElementDocument_1.SetAttribute( "session_ui", xmlSforSessionUI.ToString() );
-            xmlElementDocument_1.SetAttribute( "version", "1.31" );
-            xmlElementDocument_1.SetAttribute( "xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance" );
-            XmlElement xmlElementDocument_2 = xmlDoc.CreateElement( "receive_order" );
+            XmlElement documents = xmlDoc.CreateElement( "documents" );
+            Guid session_ui = Guid.NewGuid();
+            documents.SetAttribute( "session_ui", session_ui.ToString() );
+            documents.SetAttribute( "version", "1.31" );
+            documents.SetAttribute( "xmlns:xsi", "http://www.w3.org/2001/XMLSchema-instance" );
+            XmlElement receive_order = xmlDoc.CreateElement( "receive_order" );
             // SelectedValue is the "code" column of operationTypesDT, set as ValueMember; it
             // becomes the action_id of the receive_order element.
             string docType = doc_type_comboBox.SelectedValue.ToString();
-            xmlElementDocument_2.SetAttribute( "action_id", docType );
+            receive_order.SetAttribute( "action_id", docType );
             XmlElement subject_id = xmlDoc.CreateElement( "subject_id" );
-            subject_id.InnerText = id_1_textBox.Text.ToString();
-            xmlElementDocument_2.AppendChild( subject_id );
+            subject_id.InnerText = id_1_textBox.Text;
+            receive_order.AppendChild( subject_id );
             XmlElement shipper_id = xmlDoc.CreateElement( "shipper_id" );
-            shipper_id.InnerText = id_2_textBox.Text.ToString();
-            xmlElementDocument_2.AppendChild( shipper_id );
+            shipper_id.InnerText = id_2_textBox.Text;
+            receive_order.AppendChild( shipper_id );
             XmlElement operation_date = xmlDoc.CreateElement( "operation_date" );
             // Operation date is the moment of export, not the date picked in the calendar; zzz
             // gives the local offset, for example 2024-03-05T14:07:09+03:00.
             operation_date.InnerText = DateTime.Now.ToString( "yyyy'-'MM'-'dd'T'HH':'mm':'sszzz" );
-            xmlElementDocument_2.AppendChild( operation_date );
+            receive_order.AppendChild( operation_date );
             XmlElement doc_num = xmlDoc.CreateElement( "doc_num" );
-            doc_num.InnerText = doc_num_textBox.Text.ToString();
-            xmlElementDocument_2.AppendChild( doc_num );
+            doc_num.InnerText = doc_num_textBox.Text;
+            receive_order.AppendChild( doc_num );
             XmlElement doc_date = xmlDoc.CreateElement( "doc_date" );
             // The document date comes from the calendar and uses day.month.year, unlike the ISO
             // form of operation_date; MaxSelectionCount is 1, so Start is the single picked day.
             doc_date.InnerText = doc_date_monthCalendar.SelectionRange.Start.ToString( "dd'.'MM'.'yyyy" );
-            xmlElementDocument_2.AppendChild( doc_date );
+            receive_order.AppendChild( doc_date );
             XmlElement receive_type = xmlDoc.CreateElement( "receive_type" );
             receive_type.InnerText = "1";
-            xmlElementDocument_2.AppendChild( receive_type );
+            receive_order.AppendChild( receive_type );
             XmlElement source = xmlDoc.CreateElement( "source" );
             source.InnerText = "1";
-            xmlElementDocument_2.AppendChild( source );
+            receive_order.AppendChild( source );
             XmlElement contract_type = xmlDoc.CreateElement( "contract_type" );
             contract_type.InnerText = "1";
-            xmlElementDocument_2.AppendChild( contract_type );
+            receive_order.AppendChild( contract_type );
             XmlElement order_details = xmlDoc.CreateElement( "order_details" );
             //перебираем записи в sgtinDT и записываем записи из ssccDT как union и добавляем их в order_details
             foreach (DataRow row in MainForm.sgtinDT.Rows)
             {
                 if ((bool)row.ItemArray[0])
                 {
-                    XmlElement xmlUnion_1 = xmlDoc.CreateElement( "union" );
-                    XmlElement xmlSscc_1 = xmlDoc.CreateElement( "sgtin" );
-                    xmlSscc_1.InnerText = row[ 1 ].ToString();
-                    XmlElement xmlginnOwner_1 = xmlDoc.CreateElement( "cost" );
-                    decimal costR1 = ( decimal ) row[ 3 ];
+                    XmlElement union = xmlDoc.CreateElement( "union" );
+                    XmlElement sgtin = xmlDoc.CreateElement( "sgtin" );
+                    sgtin.InnerText = row[ 1 ].ToString();
+                    XmlElement cost = xmlDoc.CreateElement( "cost" );
+                    decimal price = ( decimal ) row[ 3 ];
                     // Invariant culture keeps a dot as the decimal separator whatever the Windows
                     // locale; "F" gives two decimals, so 125.5 becomes "125.50". The cast needs
                     // column 3 of sgtinDT to hold decimal.
-                    xmlginnOwner_1.InnerText = costR1.ToString( "F", CultureInfo.InvariantCulture );
-                    xmlUnion_1.AppendChild( xmlSscc_1 );
-                    xmlUnion_1.AppendChild( xmlginnOwner_1 );
-                    order_details.AppendChild( xmlUnion_1 );
+                    cost.InnerText = price.ToString( "F", CultureInfo.InvariantCulture );
+                    union.AppendChild( sgtin );
+                    union.AppendChild( cost );
+                    order_details.AppendChild( union );
                 }
             }
             foreach (DataRow row in MainForm.ssccDT.Rows)
             {
                 if ((bool)row.ItemArray[0])
                 {
-                    XmlElement xmlUnion_1 = xmlDoc.CreateElement( "union" );
-                    XmlElement xmlSscc_1 = xmlDoc.CreateElement( "sscc" );
-                    xmlSscc_1.InnerText = row[ 1 ].ToString();
-                    XmlElement xmlginnOwner_1 = xmlDoc.CreateElement( "cost" );
+                    XmlElement union = xmlDoc.CreateElement( "union" );
+                    XmlElement sscc = xmlDoc.CreateElement( "sscc" );
+                    sscc.InnerText = row[ 1 ].ToString();
+                    XmlElement cost = xmlDoc.CreateElement( "cost" );
                     // In ssccDT the price is column 2, one to the left of its place in sgtinDT;
                     // the cast needs a decimal there.
-                    decimal costR1 = ( decimal ) row[ 2 ];
-                    xmlginnOwner_1.InnerText = costR1.ToString( "F", CultureInfo.InvariantCulture );
-                    xmlUnion_1.AppendChild( xmlSscc_1 );
-                    xmlUnion_1.AppendChild( xmlginnOwner_1 );
-                    order_details.AppendChild( xmlUnion_1 );
+                    decimal price = ( decimal ) row[ 2 ];
+                    cost.InnerText = price.ToString( "F", CultureInfo.InvariantCulture );
+                    union.AppendChild( sscc );
+                    union.AppendChild( cost );
+                    order_details.AppendChild( union );
                 }
             }
-            xmlElementDocument_2.AppendChild( order_details );
-            xmlElementDocument_1.AppendChild( xmlElementDocument_2 );
+            receive_order.AppendChild( order_details );
+            documents.AppendChild( receive_order );
             // The header is added by hand because OuterXml of an element carries no declaration;
             // File.WriteAllText writes UTF-8, which matches the header.
-            XMLText = xmlHeader + xmlElementDocument_1.OuterXml.ToString();
+            XMLText = xmlHeader + documents.OuterXml;
         }
 
         private void SaveForm_Load(object sender, EventArgs e)
         {
 
         }
-        private void FillOperationTypesDTfromHashtalbe(Hashtable hashtable)
+        private void FillOperationTypesDTfromHashtable(Hashtable hashtable)
         {
             // The sort value follows the Hashtable's enumeration order, which is not the order of
             // the codes.
@@ -243,8 +243,6 @@ namespace ServerMDLP
             doc_type_comboBox.SelectedValue = 416;
             doc_type_comboBox.Refresh();
         }
-
-        #region Код, автоматически созданный конструктором форм Windows
 
         /// <summary>
         /// Освободить все используемые ресурсы.
@@ -304,7 +302,7 @@ namespace ServerMDLP
             this.id_1_textBox.Name = "id_1_textBox";
             this.id_1_textBox.Size = new System.Drawing.Size( 243, 27 );
             this.id_1_textBox.TabIndex = 1;
-            this.id_1_textBox.KeyUp += new System.Windows.Forms.KeyEventHandler( this.id_1_textBox_KeyPress );
+            this.id_1_textBox.KeyUp += new System.Windows.Forms.KeyEventHandler( this.id_1_textBox_KeyUp );
             // 
             // id_2_textBox
             // 
@@ -315,7 +313,7 @@ namespace ServerMDLP
             this.id_2_textBox.Name = "id_2_textBox";
             this.id_2_textBox.Size = new System.Drawing.Size( 243, 27 );
             this.id_2_textBox.TabIndex = 2;
-            this.id_2_textBox.KeyUp += new System.Windows.Forms.KeyEventHandler( this.id_2_textBox_KeyPress );
+            this.id_2_textBox.KeyUp += new System.Windows.Forms.KeyEventHandler( this.id_2_textBox_KeyUp );
             // 
             // id_1_label
             // 
@@ -467,7 +465,6 @@ namespace ServerMDLP
             this.PerformLayout();
         }
 
-        #endregion
         #endregion
     }
 }
