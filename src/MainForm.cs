@@ -14,8 +14,8 @@ namespace ServerMDLP
     public class MainForm : Form
     {
         private static Thread WaitingForConnecting;
-        private SettingsFrom Form2;
-        private AboutForm Form3;
+        private SettingsFrom settingsForm;
+        private AboutForm aboutForm;
         private const int DefaultPort = 2000;
         private const string DefaultFilePath = "C:\\";
         internal static string filePath;
@@ -62,7 +62,7 @@ namespace ServerMDLP
         public static string rootPath = Directory.GetCurrentDirectory();
         public static DataTable sgtinCatalogDataTable = new SgtinCatalog.SgtinCatalogDataTable();
         internal static bool ExitApplication = false;
-        internal delegate void myDelegate(string aString);
+        internal delegate void FormLogDelegate(string message);
         public MainForm()
         {
             InitializeComponent();
@@ -72,7 +72,6 @@ namespace ServerMDLP
             ssccDT = new ssccDataSet.ssccDataTable();
             SgtinDataGrid.DataSource = sgtinDT;
             SsccDataGrid.DataSource = ssccDT;
-            SocketServ socketServ = new SocketServ();
             WaitingForConnecting = new Thread(new ThreadStart(WaitConnection));
             GetSet();
             DbConnectionSettings();
@@ -106,16 +105,16 @@ namespace ServerMDLP
             SocketServ.CloseSocket();
             Application.Exit();
         }
-        internal void myMethod(string Message)
+        internal void AddToFormLog(string Message)
         {
             FormLoglistBox.Items.Add(Message);
             FormLoglistBox.TopIndex = FormLoglistBox.Items.Count - 1;
         }
-        internal void WriteToFormLog(string logMessageText) => FormLoglistBox.Invoke(new myDelegate(myMethod), new object[] { logMessageText });
+        internal void WriteToFormLog(string logMessageText) => FormLoglistBox.Invoke(new FormLogDelegate(AddToFormLog), new object[] { logMessageText });
         internal void GetMessages(object state)
         {
-            string nd = "";
-            string[] resultString = new string[5000];
+            string errorMessage = "";
+            string[] resultString;
             SocketServ.ConnectionInfo current = (SocketServ.ConnectionInfo)state;
             string IP = SocketServ.GetIP(state);
             var table = new DataTable("TableTask");
@@ -260,7 +259,7 @@ namespace ServerMDLP
                             }
                             else
                             {
-                                SocketServ.SendDataToClient($@"ERROR;{nd}", state);
+                                SocketServ.SendDataToClient($@"ERROR;{errorMessage}", state);
                                 SocketServ.CloseHandler(state);
                                 current.Thread.Abort();
                                 table.Clear();
@@ -270,8 +269,8 @@ namespace ServerMDLP
                         else
                         {
                             table.Clear();
-                            SocketServ.SendDataToClient($@"ERROR;{nd}", state);
-                            WriteToFormLog($@"{Utils.DTnow}: IP:{IP} {nd}");
+                            SocketServ.SendDataToClient($@"ERROR;{errorMessage}", state);
+                            WriteToFormLog($@"{Utils.DTnow}: IP:{IP} {errorMessage}");
                         }
                     }
                 }
@@ -333,9 +332,9 @@ namespace ServerMDLP
                 for (Int32 i = 0; i < length; i++)
                 {
                     //Идет получение порций данных!
-                    string ChankInformation = "";
+                    string chunkInformation = "";
                     string errorChunk = "";
-                    if (!SocketServ.cReceive(ref ChankInformation, ref errorChunk, state))
+                    if (!SocketServ.cReceive(ref chunkInformation, ref errorChunk, state))
                     {
                         if (errorChunk != "")
                         {
@@ -343,14 +342,14 @@ namespace ServerMDLP
                         }
                         return null;
                     }
-                    result[i] = ChankInformation;
+                    result[i] = chunkInformation;
                 }
                 return result;
             }
         }
 
         private void button3_Click(object sender, EventArgs e) => FormLoglistBox.Items.Clear();
-        private void Form1_FormClosed(object sender, FormClosedEventArgs e) => ExitProgramm();
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e) => ExitProgramm();
         public void WaitConnection()
         {
             try
@@ -389,13 +388,13 @@ namespace ServerMDLP
         }
         private void SettungToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form2 = new SettingsFrom();
-            Form2.ShowDialog();
+            settingsForm = new SettingsFrom();
+            settingsForm.ShowDialog();
         }
         private void оПрограммеToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Form3 = new AboutForm();
-            Form3.ShowDialog();
+            aboutForm = new AboutForm();
+            aboutForm.ShowDialog();
         }
         private string OpenDir()
         {
@@ -492,7 +491,7 @@ namespace ServerMDLP
         {
             var dr = sgtinDT.NewRow();
             dr["Flag"] = false;
-            dr["Sgtin"] = Sgtin.ToString();
+            dr["Sgtin"] = Sgtin;
             dr["Name"] = Name;
             dr["Price"] = 0;
             SgtinDataGrid.Invoke(new MethodInvoker(() => {
@@ -511,7 +510,7 @@ namespace ServerMDLP
                 lock (sgtinCatalogDataTable)
                 {
                     System.Data.DataRow row = sgtinCatalogDataTable.NewRow();
-                    row["sgtin"] = Sgtin.ToString();
+                    row["sgtin"] = Sgtin;
                     row["med_name"] = Name;
                     sgtinCatalogDataTable.Rows.Add(row);
                     using (SQLiteCommand command = new SQLiteCommand())
@@ -523,8 +522,8 @@ namespace ServerMDLP
                         }
                         dbConn.Open();
                         command.CommandText = "INSERT INTO Sgtin (sgtin, med_name) VALUES (@sgtin, @medName)";
-                        command.Parameters.AddWithValue("@sgtin", Sgtin.ToString());
-                        command.Parameters.AddWithValue("@medName", Name.ToString());
+                        command.Parameters.AddWithValue("@sgtin", Sgtin);
+                        command.Parameters.AddWithValue("@medName", Name);
                         command.ExecuteNonQuery();
                     }
                 }
@@ -566,7 +565,7 @@ namespace ServerMDLP
         private void SaveReport_Click(object sender, EventArgs e)
         {
             SaveForm SaveReportForm = new SaveForm();
-            if (AtLeastOneCkeckedInDataTable(sgtinDT, 0) > 0 || AtLeastOneCkeckedInDataTable(ssccDT, 0) > 0)
+            if (AtLeastOneCheckedInDataTable(sgtinDT, 0) > 0 || AtLeastOneCheckedInDataTable(ssccDT, 0) > 0)
             {
                 SaveReportForm.ShowDialog();
             }
@@ -642,7 +641,7 @@ namespace ServerMDLP
             }
             return medName;
         }
-        public int AtLeastOneCkeckedInDataTable(DataTable dt, int checkedIndex)
+        public int AtLeastOneCheckedInDataTable(DataTable dt, int checkedIndex)
         {
             int ind = 0;
             foreach (DataRow row in dt.Rows)
@@ -1061,7 +1060,7 @@ namespace ServerMDLP
             MinimumSize = new Size(1280, 600);
             Name = "MainForm";
             Text = "Сервер МДЛП 1.0";
-            FormClosed += new FormClosedEventHandler(Form1_FormClosed);
+            FormClosed += new FormClosedEventHandler(MainForm_FormClosed);
             menuStrip1.ResumeLayout(false);
             menuStrip1.PerformLayout();
             ((ISupportInitialize)SgtinDataGrid).EndInit();

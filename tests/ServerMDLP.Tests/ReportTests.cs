@@ -75,8 +75,8 @@ namespace ServerMDLP.Tests
         {
             using (RunningServer server = ServerWithCodes())
             {
-                Func<int> checkedSgtins = () => server.Form.AtLeastOneCkeckedInDataTable(MainForm.sgtinDT, 0);
-                Func<int> checkedSsccs = () => server.Form.AtLeastOneCkeckedInDataTable(MainForm.ssccDT, 0);
+                Func<int> checkedSgtins = () => server.Form.AtLeastOneCheckedInDataTable(MainForm.sgtinDT, 0);
+                Func<int> checkedSsccs = () => server.Form.AtLeastOneCheckedInDataTable(MainForm.ssccDT, 0);
 
                 server.Ui(() => server.Get<CheckBox>("sgtinChkAll").Checked = true);
                 Assert.Equal(2, server.Ui(checkedSgtins));
