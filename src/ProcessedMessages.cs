@@ -1,4 +1,3 @@
-using ServerMDLP.DBDataSetTableAdapters;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,9 +21,7 @@ namespace ServerMDLP
         public void Get(Object state)
         {
             String errorMessage = "";
-            // This array is replaced by whatever recive returns; the size given here is never used
-            // for the received data.
-            String[] reciveString = new String[5000];
+            String[] reciveString;
             SocketServ.ConnectionInfo clientConnection = (SocketServ.ConnectionInfo)state;
             String ip = SocketServ.GetIP(state);
 
@@ -71,15 +68,15 @@ namespace ServerMDLP
                         clientConnection.Thread.Abort();                       
                         break;//прерывание цикла, если сокет отключается
                     }
-                    string barcode = "";
+                    string command = "";
                     String sgtin = "";
                     if (TableTask.Rows.Count != 0)
                     {
                         // Only the first line selects the command. Its spelling must match the
                         // client exactly, because the switch is case-sensitive.
-                        barcode = TableTask.Rows[0][0].ToString().Trim();
+                        command = TableTask.Rows[0][0].ToString().Trim();
                         //Взависимости от того, что пришло от клиента оправляем данные
-                        switch (barcode)
+                        switch (command)
                         {
                             //Если получили скан, то отправляем клиенту название для отображения, если оно есть
                             #region Получение сгенерированного кода
@@ -194,7 +191,7 @@ namespace ServerMDLP
                             case "Finish":
                                 {
                                     //Добавляем SGTIN, SSCC И SSCC коробки в таблицу, чтобы потом добавить в БД
-                                    string barcodeModifyed = "";
+                                    string barcodeModified = "";
                                     
                                     sgtinDataSet.sgtinDataTable checkTable = new sgtinDataSet.sgtinDataTable();
                                     ssccDataSet.ssccDataTable tableSSCC = new ssccDataSet.ssccDataTable();
@@ -203,21 +200,21 @@ namespace ServerMDLP
                                         // The command row and the "empty" placeholder rows for
                                         // empty boxes are skipped. Every other row is a scanned
                                         // code.
-                                        if ((tab[0].ToString() != barcode) & (tab[0].ToString() != "empty")) //empty - пустая коробка
+                                        if ((tab[0].ToString() != command) & (tab[0].ToString() != "empty")) //empty - пустая коробка
                                         {
                                             sgtin = tab[0].ToString().Trim();
-                                            barcodeModifyed = SocketServ.GetSubstring(sgtin);
+                                            barcodeModified = SocketServ.GetSubstring(sgtin);
                                             // The same "00" prefix rule as in Scan decides whether
                                             // a code goes into the SSCC set or the SGTIN set. The
                                             // SGTIN set also receives the raw scan alongside the
                                             // parsed code.
-                                            if (barcodeModifyed.Substring(0, 2) == "00")//Получен код SSCC
+                                            if (barcodeModified.Substring(0, 2) == "00")//Получен код SSCC
                                             {
-                                                f.AddInSSCCDataSet(barcodeModifyed);
+                                                f.AddInSSCCDataSet(barcodeModified);
                                             }
                                             else//Скан sgtin
                                             {
-                                                f.AddInSgtinDataSet(barcodeModifyed, sgtin);
+                                                f.AddInSgtinDataSet(barcodeModified, sgtin);
                                             }                                         
                                         }
                                     }

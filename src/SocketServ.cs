@@ -73,7 +73,7 @@ namespace ServerMDLP
             }
             catch (SocketException ex)
             {
-                if (ex.ErrorCode == 10061)
+                if (ex.ErrorCode == (int)SocketError.ConnectionRefused)
                 {
                     System.Windows.Forms.MessageBox.Show("Порт подключения закрыт!"); Application.Exit();
                 }
@@ -114,18 +114,18 @@ namespace ServerMDLP
         }
         internal static IDictionary<string, string> GetSgtinAndName(string Stroka, char SeparatorChar = ';')
         {
-            IDictionary<string, string> r1 = new Dictionary<string, string>();
+            IDictionary<string, string> result = new Dictionary<string, string>();
 
             string[] Analiz;
             int position = Stroka.IndexOf(SeparatorChar, 0, Stroka.Length);
             if (position != 0 & position != -1)
             {
                 Analiz = Stroka.Split(SeparatorChar);
-                r1["sgtin"] = Analiz[0];
-                r1["gtin"] = Analiz[0].Substring(0, 14);
-                r1["name"] = Analiz[1];
+                result["sgtin"] = Analiz[0];
+                result["gtin"] = Analiz[0].Substring(0, 14);
+                result["name"] = Analiz[1];
             }
-            return r1;
+            return result;
         }
         internal static bool cReceive(ref string Text, ref string ErrorText, object state)
         {
