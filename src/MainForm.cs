@@ -94,7 +94,7 @@ namespace ServerMDLP
             dbConn.Close();
             Close();
         }
-        private void ExitProgramm()
+        private void ExitProgram()
         {
             ExitApplication = true;
             try
@@ -124,7 +124,7 @@ namespace ServerMDLP
                 Thread.Sleep(1);
                 try
                 {
-                    resultString = recive(state);
+                    resultString = receive(state);
                     if (resultString != null)
                     {
                         WriteToFormLog($@"{Utils.DTnow}: IP:{IP} Получение данных");
@@ -283,7 +283,7 @@ namespace ServerMDLP
             }
         }
 
-        internal string[] recive(Object state)
+        internal string[] receive(Object state)
         {
             string sLength = "";
             string Message = "";
@@ -349,7 +349,7 @@ namespace ServerMDLP
         }
 
         private void button3_Click(object sender, EventArgs e) => FormLoglistBox.Items.Clear();
-        private void MainForm_FormClosed(object sender, FormClosedEventArgs e) => ExitProgramm();
+        private void MainForm_FormClosed(object sender, FormClosedEventArgs e) => ExitProgram();
         public void WaitConnection()
         {
             try

@@ -21,7 +21,7 @@ namespace ServerMDLP
         public void Get(Object state)
         {
             String errorMessage = "";
-            String[] reciveString;
+            String[] receiveString;
             SocketServ.ConnectionInfo clientConnection = (SocketServ.ConnectionInfo)state;
             String ip = SocketServ.GetIP(state);
 
@@ -41,18 +41,18 @@ namespace ServerMDLP
                 try
                 {
                     //Получение данных
-                    reciveString = f.recive(state);
-                    if (reciveString != null)
+                    receiveString = f.receive(state);
+                    if (receiveString != null)
                     {
                         f.WriteToFormLog(Utils.DTnow + ": IP:" + ip + " Получение данных");
-                        for (int i = 0; i < reciveString.Length; i++)
+                        for (int i = 0; i < receiveString.Length; i++)
                         {
                             // The received array may be longer than the message, so the first null
                             // entry ends it.
-                            if (reciveString[i] == null)
+                            if (receiveString[i] == null)
                                 break;
                             DataRow TableRow = TableTask.NewRow();
-                            TableRow[0] = reciveString[i];
+                            TableRow[0] = receiveString[i];
                             TableTask.Rows.Add(TableRow);
                         }
                     }
